@@ -66,11 +66,11 @@ namespace TrailerViewer.Tests {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) => {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                Button button = dialog == null ? null : Find<Button>(dialog).FirstOrDefault(b => b.Text == buttons[captions.Count]);
+                Button button = dialog == null ? null : dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == buttons[captions.Count]);
                 if(button == null)
                     return;
                 if(fileName != null && captions.Count == 0)
-                    Find<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                    dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
                 captions.Add(dialog.Text);
                 if(captions.Count == buttons.Length)
                     timer.Stop();
@@ -78,15 +78,6 @@ namespace TrailerViewer.Tests {
             };
             timer.Start();
             return captions;
-        }
-
-        static IEnumerable<T> Find<T>(Control parent) where T : Control {
-            foreach(Control child in parent.Controls) {
-                if(child is T)
-                    yield return (T)child;
-                foreach(T found in Find<T>(child))
-                    yield return found;
-            }
         }
     }
 }
