@@ -21,7 +21,7 @@ namespace TrailerViewer {
 
         //service variables for URL fetching
         private static AutoResetEvent findUrlBlock = new AutoResetEvent(false);
-        private const string YTPREFIX = "https://www.youtube.com/results?search_query=";
+        private static readonly string YTPREFIX = Environment.GetEnvironmentVariable("YTPREFIX") ?? "https://www.youtube.com/results?search_query=";
         private static WebBrowser wb;
         private static String urlTitle = "";
         private static Form_TrailerViewer trailerViewerForm;

@@ -6,12 +6,6 @@ using Xunit;
 
 namespace TrailerViewer.Tests {
     public class FileJobTests : UiTest {
-        //opens a database the way LoadLast hands one on
-        static void Load(string path) {
-            using(FileStream stream = File.OpenRead(path))
-                DataClass.LoadData(stream);
-        }
-
         [Fact]
         public void NewDatabaseCreatesAnEmptyFileAndEnablesTheJobs() {
             using(formMain form = Start()) {

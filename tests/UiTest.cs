@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
@@ -15,11 +17,20 @@ namespace TrailerViewer.Tests {
         //It is set here, before a test method that names DataClass is compiled and runs DataClass's initializer.
         protected static readonly string Home = Path.Combine(Path.GetTempPath(), "trailerviewer-tests-" + Guid.NewGuid().ToString("N"));
         static readonly string lastLoad;
+        protected static readonly string Search;
 
         static UiTest() {
             Directory.CreateDirectory(Path.Combine(Home, ".config"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             lastLoad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\lastLoad.dba";
+            //the trailer lookups go through both stand-ins: the browser engine and the video site's search
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Search = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            global::Search.Program.Serve(Search, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.txt"));
+            Environment.SetEnvironmentVariable("YTPREFIX", Search + "results?search_query=");
         }
 
         protected static string PathOf(string name) {
@@ -40,6 +51,19 @@ namespace TrailerViewer.Tests {
         protected static string[] Read(string path) {
             using(FileStream stream = File.OpenRead(path))
                 return ((SortedList<string, List<string>>)new BinaryFormatter().Deserialize(stream)).SelectMany(e => new[] { e.Key, e.Value[0], e.Value[1] }).ToArray();
+        }
+
+        //opens a database the way LoadLast hands one on
+        protected static void Load(string path) {
+            using(FileStream stream = File.OpenRead(path))
+                DataClass.LoadData(stream);
+        }
+
+        //lets the program work until done holds
+        protected static void WaitFor(Func<bool> done) {
+            for(DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+            Assert.True(done());
         }
 
         //opens the main window as Program does; keepLast leaves the database of the last run to be offered
