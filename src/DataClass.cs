@@ -307,15 +307,32 @@ namespace TrailerViewer {
         }
 
         public static void FindURLs() {
-
+            FindURLs(movieData.Keys.ToList());
         }
 
         public static void FindURLsForEmpty() {
-
+            FindURLs(movieURLs.Where(kvp => kvp.Value == "").Select(kvp => kvp.Key).ToList());
         }
 
-        public static void ClearURLs() {
+        //looks up the titles one after another: each lookup starts on the main form's thread, and this one waits for it
+        private static void FindURLs(List<string> titles) {
+            new Thread(() => {
+                foreach(string title in titles) {
+                    masterForm.Invoke((Action)(() => GetSingleURL(null, movieData[title])));
+                    findUrlBlock.WaitOne();
+                }
+                masterForm.Invoke((Action)(() => MessageBox.Show("Trailer search completed!", "Success", MessageBoxButtons.OK)));
+            }) { IsBackground = true }.Start();
+        }
 
+        //Deletes every trailer link, keeping titles and codes
+        public static void ClearURLs() {
+            if(MessageBox.Show("Are you sure you want to delete all trailer links? This cannot be undone.", "Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes) {
+                foreach(string title in movieData.Keys) {
+                    movieURLs[title] = "";
+                }
+                SaveData();
+            }
         }
 
         // When the document is done completing, read the webpage for any potential match links, and return the first match found.
@@ -339,8 +356,14 @@ namespace TrailerViewer {
                 movieURLs.Remove(urlTitle);
                 movieURLs.Add(urlTitle, urlOut);
 
-                //save the changes and start playing
+                //save the changes
                 SaveData();
+            }
+            //a lookup that no viewer started belongs to FindURLs, which waits for it
+            if(trailerViewerForm == null) {
+                findUrlBlock.Set();
+            }
+            else if(urlOut != null) {
                 // SaveData runs before playback, so the found link is kept even if playback fails.
                 trailerViewerForm.SetWaiting();
                 trailerViewerForm.PlayVideo(urlTitle);

@@ -24,9 +24,8 @@ namespace TrailerViewer.Tests {
                 string path = Write("open.dba", "Big Fish", "111", "http://x/v/1", "Up", "222", "");
                 Answer(path, "Open");
                 Click(form, "buttonOpen");
-                Assert.Equal("111", DataClass.movieData["Big Fish"]);
-                Assert.Equal("http://x/v/1", DataClass.movieURLs["Big Fish"]);
-                Assert.Equal("", DataClass.movieURLs["Up"]);
+                Assert.Equal(new[] { "111", "222" }, DataClass.movieData.Values);
+                Assert.Equal(new[] { "http://x/v/1", "" }, DataClass.movieURLs.Values);
                 Assert.True(form.Controls["buttonClear"].Enabled);
 
                 using(FileStream stream = File.Create(PathOf("other.dba")))

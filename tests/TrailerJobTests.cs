@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -35,6 +36,31 @@ namespace TrailerViewer.Tests {
                 Assert.Equal("No trailer found", status.Text);
                 Assert.Equal(new[] { "Big Fish", "111", Search + "v/bf01", "Zardoz", "222", "" }, Read(path));
                 viewer.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("buttonFindURLs", true)]
+        [InlineData("buttonFindEmpty", false)]
+        public void FindLinksSearchesTheTitlesAndSaves(string button, bool linkedToo) {
+            using(formMain form = Start()) {
+                string path = Write("find.dba", "Big Fish", "111", "http://old/v/1", "Up", "222", "", "Zardoz", "333", "");
+                Load(path);
+                List<string> answered = Answer(null, "OK");
+                Click(form, button);
+                WaitFor(() => answered.Count == 1);
+                string bigFish = linkedToo ? Search + "v/bf01" : "http://old/v/1";
+                Assert.Equal(new[] { "Big Fish", "111", bigFish, "Up", "222", Search + "v/up02", "Zardoz", "333", "" }, Read(path));
+            }
+        }
+
+        [Fact]
+        public void ClearLinksEmptiesEveryLinkOnceConfirmed() {
+            using(formMain form = Start()) {
+                Load(Write("unlink.dba", "Big Fish", "111", "http://old/v/1", "Up", "222", "http://old/v/2"));
+                Answer(null, "Yes");
+                Click(form, "buttonClearURLs");
+                Assert.Equal(new[] { "Big Fish", "111", "", "Up", "222", "" }, Read(PathOf("unlink.dba")));
             }
         }
     }

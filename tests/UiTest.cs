@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
@@ -13,11 +11,11 @@ using Xunit;
 namespace TrailerViewer.Tests {
     //drives the program as a user would, on the test's own thread
     public abstract class UiTest {
-        //DataClass keeps lastLoad.dba under ApplicationData, which Mono takes from XDG_CONFIG_HOME.
-        //It is set here, before a test method that names DataClass is compiled and runs DataClass's initializer.
+        //DataClass keeps lastLoad.dba under ApplicationData, which Mono takes from XDG_CONFIG_HOME; it is set
+        //before a test method that names DataClass is compiled, which runs DataClass's initializer
         protected static readonly string Home = Path.Combine(Path.GetTempPath(), "trailerviewer-tests-" + Guid.NewGuid().ToString("N"));
         static readonly string lastLoad;
-        protected static readonly string Search;
+        protected static readonly string Search = "http://127.0.0.1:8932/";
 
         static UiTest() {
             Directory.CreateDirectory(Path.Combine(Home, ".config"));
@@ -25,10 +23,6 @@ namespace TrailerViewer.Tests {
             lastLoad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\lastLoad.dba";
             //the trailer lookups go through both stand-ins: the browser engine and the video site's search
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Search = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
             global::Search.Program.Serve(Search, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalog.txt"));
             Environment.SetEnvironmentVariable("YTPREFIX", Search + "results?search_query=");
         }
