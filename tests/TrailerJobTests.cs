@@ -25,7 +25,6 @@ namespace TrailerViewer.Tests {
 
                 Scan(viewer, "111");
                 WaitFor(() => browser.Url != null);
-                Assert.Equal(Search + "v/bf01", Read(path)[2]);
                 Assert.Equal(Search + "v/bf01", browser.Url.ToString());
                 Assert.Equal("Big Fish Official Trailer", browser.Document.Title);
                 Assert.Equal("Scan a product code", status.Text);
@@ -34,6 +33,8 @@ namespace TrailerViewer.Tests {
                 WaitFor(() => status.Text == "No trailer found");
                 Scan(viewer, "999");
                 Assert.Equal("No trailer found", status.Text);
+                Scan(viewer, "111");
+                Assert.Equal("Scan a product code", status.Text);
                 Assert.Equal(new[] { "Big Fish", "111", Search + "v/bf01", "Zardoz", "222", "" }, Read(path));
                 viewer.Close();
             }

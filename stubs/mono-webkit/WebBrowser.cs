@@ -83,7 +83,7 @@ namespace Mono.WebKit {
                     return null;
                 List<IElement> elements = Regex.Matches(html, "<" + Regex.Escape((string)args[0]) + @"\b([^>]*)>", RegexOptions.IgnoreCase).Cast<Match>()
                     .Select(tag => Element(url, tag.Groups[1].Value)).ToList();
-                return Dom.Make<IElementCollection>((member, none) => member == "GetEnumerator" ? elements.GetEnumerator() : member == "get_Count" ? (object)elements.Count : null);
+                return Dom.Make<IElementCollection>((member, none) => member == "GetEnumerator" ? (object)elements.GetEnumerator() : null);
             });
         }
 
