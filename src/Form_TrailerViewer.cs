@@ -14,8 +14,10 @@ namespace TrailerViewer {
             int index = DataClass.movieData.IndexOfValue(textBoxCode.Text);
             if(index < 0) {
                 SetNotFound();
-            } else if(DataClass.movieURLs[DataClass.movieData.Keys[index]] != "") {
-                string title = DataClass.movieData.Keys[index];
+                return;
+            }
+            string title = DataClass.movieData.Keys[index];
+            if(DataClass.movieURLs[title] != "") {
                 SetWaiting();
                 PlayVideo(title);
             } else {
