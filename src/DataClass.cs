@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
+using System.Net;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Formatters;
@@ -35,18 +36,20 @@ namespace TrailerViewer {
                 "System.Collections.Generic.GenericComparer`1",
                 "System.Collections.Generic.ObjectComparer`1"
             };
+            private static readonly string[] allowedAssemblies = { "mscorlib", "System" };
 
             public override Type BindToType(string assemblyName, string typeName) {
-                int genericStart = typeName.IndexOf('[');
-                string baseName = genericStart < 0 ? typeName : typeName.Substring(0, genericStart);
                 // The comparer entries are needed because a serialized SortedList carries its
                 // comparer object along with the data.
-                if (Array.IndexOf(allowedTypes, baseName) < 0)
-                    throw new SerializationException("Unexpected type in data file: " + typeName);
+                // Split at the brackets, each generic argument ("name, assembly, ...") is checked too.
+                foreach (string part in (typeName + "], " + assemblyName).Split('[', ']')) {
+                    string[] names = part.Split(',');
+                    if (names[0].Trim() != "" && Array.IndexOf(allowedTypes, names[0].Trim()) < 0
+                        || part != "," && names.Length > 1 && Array.IndexOf(allowedAssemblies, names[1].Trim()) < 0)
+                        throw new SerializationException("Unexpected type in data file: " + typeName);
+                }
                 // Returning null lets the formatter resolve the type normally. The only purpose
-                // here is to reject names outside the list. Generic names are compared without
-                // their bracketed type arguments, so SortedList`2[[...]] matches
-                // "System.Collections.Generic.SortedList`2".
+                // here is to reject names outside the lists.
                 return null;
             }
         }
@@ -255,7 +258,7 @@ namespace TrailerViewer {
                                 parts.Remove(",");
                             }
                             //if data doesn't already exist, add it to sorted list
-                            if(!tempData.ContainsKey(parts[0]))
+                            if(parts.Count > 0 && !tempData.ContainsKey(parts[0]))
                             {
                                 // A line with only one field uses the title as its own product
                                 // code.
@@ -295,12 +298,16 @@ namespace TrailerViewer {
             urlTitle = title;
 
             //set up and send navigation to web browser
+            //the previous lookup's browser is done with
+            if (wb != null)
+                wb.Dispose();
             wb = new WebBrowser();
             // A new browser is created for each lookup, and wb always refers to the latest one.
             // The handler reads the page from wb, not from sender.
             wb.DocumentCompleted += Document_Completed;
-            // Spaces become '+' for the query string, so "Big Fish" searches for
-            // Big+Fish+official+trailer.
+            // The title is URL-encoded for the query string, so '&', '#' and '+' stay in it and
+            // spaces become '+': "Big Fish" searches for Big+Fish+official+trailer.
+            title = WebUtility.UrlEncode(title);
             while (title.Contains(" "))
                 title = title.Replace(' ', '+');
             wb.Navigate(YTPREFIX + title + "+official+trailer");

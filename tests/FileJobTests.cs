@@ -1,11 +1,24 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace TrailerViewer.Tests {
     public class FileJobTests : UiTest {
+        class Elsewhere : SerializationBinder {
+            public override Type BindToType(string assemblyName, string typeName) {
+                return null;
+            }
+
+            public override void BindToName(Type type, out string assemblyName, out string typeName) {
+                assemblyName = null;
+                typeName = type == typeof(List<string>) ? "System.Collections.Generic.List`1[[System.String, Elsewhere]]" : null;
+            }
+        }
+
         [Fact]
         public void NewDatabaseCreatesAnEmptyFileAndEnablesTheJobs() {
             using(formMain form = Start()) {
@@ -33,6 +46,16 @@ namespace TrailerViewer.Tests {
                 List<string> answered = Answer(PathOf("other.dba"), "Open", "OK");
                 Click(form, "buttonOpen");
                 Assert.Equal(new[] { "Open a data file", "Error" }, answered);
+
+                //strings named as from an assembly that isn't here: refused before it is looked for
+                bool lookedFor = false;
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) => { lookedFor |= e.Name.StartsWith("Elsewhere"); return null; };
+                using(FileStream stream = File.Create(PathOf("elsewhere.dba")))
+                    new BinaryFormatter { Binder = new Elsewhere() }.Serialize(stream, new SortedList<string, List<string>> { { "Jaws", new List<string> { "333", "" } } });
+                answered = Answer(PathOf("elsewhere.dba"), "Open", "OK");
+                Click(form, "buttonOpen");
+                Assert.Equal(new[] { "Open a data file", "Error" }, answered);
+                Assert.False(lookedFor);
                 Assert.Equal(new[] { "Big Fish", "Up" }, DataClass.movieData.Keys);
             }
         }
