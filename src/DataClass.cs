@@ -308,8 +308,6 @@ namespace TrailerViewer {
             // The title is URL-encoded for the query string, so '&', '#' and '+' stay in it and
             // spaces become '+': "Big Fish" searches for Big+Fish+official+trailer.
             title = WebUtility.UrlEncode(title);
-            while (title.Contains(" "))
-                title = title.Replace(' ', '+');
             wb.Navigate(YTPREFIX + title + "+official+trailer");
         }
 
