@@ -235,14 +235,14 @@ namespace TrailerViewer {
 
         //Reads a .csv file into movieData
         public static void ImportCSV() {
-            OpenFileDialog createFileDialog = new OpenFileDialog();
-            createFileDialog.Title = "Import CSV database";
-            createFileDialog.Filter = "Comma-separated values file | *.csv";
-            createFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\documents";
+            OpenFileDialog importFileDialog = new OpenFileDialog();
+            importFileDialog.Title = "Import CSV database";
+            importFileDialog.Filter = "Comma-separated values file | *.csv";
+            importFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\documents";
 
-            if(createFileDialog.ShowDialog() != DialogResult.Cancel) {
+            if(importFileDialog.ShowDialog() != DialogResult.Cancel) {
                 try {
-                    using (StreamReader csvReader = new StreamReader(createFileDialog.OpenFile())) {
+                    using (StreamReader csvReader = new StreamReader(importFileDialog.OpenFile())) {
                         SortedList<string, string> tempData = new SortedList<string, string>();
                         while(!csvReader.EndOfStream) {
                             //split each line at quotations, remove unnecessary segments, and add to data
