@@ -238,7 +238,7 @@ namespace TrailerViewer {
             OpenFileDialog importFileDialog = new OpenFileDialog();
             importFileDialog.Title = "Import CSV database";
             importFileDialog.Filter = "Comma-separated values file | *.csv";
-            importFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\documents";
+            importFileDialog.InitialDirectory = defaultPath;
 
             if(importFileDialog.ShowDialog() != DialogResult.Cancel) {
                 try {
@@ -383,7 +383,7 @@ namespace TrailerViewer {
             OpenFileDialog appendFileDialog = new OpenFileDialog();
             appendFileDialog.Title = "Update from database file";
             appendFileDialog.Filter = "Database file|*.dba";
-            appendFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\documents";
+            appendFileDialog.InitialDirectory = defaultPath;
 
             if (appendFileDialog.ShowDialog() != DialogResult.Cancel)
             {
